@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class Monsters : MonoBehaviour
+{
+	void Start()
+	{
+	}
+
+
+	void Update()
+	{
+	}
+}

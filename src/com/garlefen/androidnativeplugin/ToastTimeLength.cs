@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace com.garlefen.androidnativeplugin
+{
+	public enum ToastTimeLength {
+		Short,
+		Long
+	}
+}
