@@ -9,7 +9,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
 	protected StringWriter output = new StringWriter();
 
@@ -20,6 +20,9 @@ public abstract class GameTest
 		PlayerPrefs.DeleteAll();
 		Console.SetOut(output);
 	}
+
+	// A script's exception, which the engine logs and goes on, fails the test.
+	public void Dispose() { Assert.DoesNotContain("Exception", output.ToString()); }
 
 	/// <summary>Loads a fresh scene; its objects are built, and nothing has started yet.</summary>
 	protected static void Load(string scene)
