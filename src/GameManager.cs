@@ -133,11 +133,11 @@ public class GameManager : MonoBehaviour
 		if (stageNum == 4)
 		{
 			PlayerPrefs.SetInt("S4M", ufoHighKilled);
-			if (ufoHighKilled == 0 || ufoHighKilled <= 10)
+			if (ufoHighKilled == 0 || ufoHighKilled <= 9)
 				rewardStar[3] = 0;
-			else if (ufoHighKilled == 25 || ufoHighKilled <= 19)
+			else if (ufoHighKilled == 10 || ufoHighKilled <= 19)
 				rewardStar[3] = 1;
-			else if (ufoHighKilled == 50 || ufoHighKilled <= 29)
+			else if (ufoHighKilled == 20 || ufoHighKilled <= 29)
 				rewardStar[3] = 2;
 			else if (ufoHighKilled >= 30)
 				rewardStar[3] = 3;

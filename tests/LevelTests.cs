@@ -19,15 +19,16 @@ public class LevelTests : GameTest
 		AllThresholds(100);
 		Do("wait 0.5");
 		var placed = Object.FindObjectsOfType<BoxCollider2D>().Where(b => b.name.StartsWith("Platform")).OrderBy(b => b.transform.position.x).ToList();
-		float edge = 10;
+		float edge = 10, before = 0;
 		foreach (var p in placed)
 		{
 			float left = p.transform.position.x - p.size.x / 2;
 			Assert.InRange(left - edge, 2f, 5f);
 			Assert.InRange(p.transform.position.y, 0f, 4f);
+			before = edge;
 			edge = left + p.size.x;
 		}
-		Assert.True(edge >= Pos("GenerationPoint").x && edge - placed.Last().size.x - 2 < Pos("GenerationPoint").x);
+		Assert.InRange(Pos("GenerationPoint").x, before, edge);
 		foreach (var name in new[] { "Spike", "Monster", "Coins", "Powerup", "FlyingAlien" })
 			Assert.Equal(placed.Count, Count(name + "(Clone)"));
 		Assert.NotNull(Obj("RollerWarning"));
@@ -165,5 +166,71 @@ public class LevelTests : GameTest
 		Assert.Equal(1, Count("BossShot(Clone)"));
 		Do("wait 2");
 		Assert.False(animator.GetBool("Attack"));
+	}
+
+	// Takes a monster from a pool, as the generator does, and lets it start.
+	static MonstersGlobal Spawn(ObjectPooler pool)
+	{
+		var monster = pool.GetPooledObject();
+		monster.SetActive(true);
+		Do("wait 0.05");
+		return monster.GetComponent<MonstersGlobal>();
+	}
+
+	[Fact]
+	public void MonstersCountForTheirStagesMissionAndShoot()
+	{
+		foreach (var (stage, monsters, flying, ufos) in new[] { (1, 2, 0, 0), (2, 0, 0, 0), (3, 0, 1, 0), (4, 0, 0, 1) })
+		{
+			PlayerPrefs.SetInt("StageNumber", stage);
+			Load("Stage" + stage);
+			AllThresholds(0);
+			Do("wait 0.05");
+			foreach (var monster in new[] { Spawn(Generator.monsterPool[0]), Spawn(Generator.flyingAlienPool) })
+			{
+				monster.MonsterDmg(monster.maxHealth);
+				Do("wait 0.05");
+				Assert.False(monster.gameObject.activeSelf);
+				Assert.Equal(monster.maxHealth, monster.curHealth);
+			}
+			var game = Find<GameManager>();
+			Assert.Equal((monsters, flying, ufos), (game.monsterKilled, game.flyKilled, game.ufoKilled));
+		}
+
+		var saw = Spawn(Generator.monsterRollerPool).GetComponent<Rigidbody2D>();
+		Assert.Equal((-8f, 400f), (saw.velocity.x, saw.angularVelocity));
+
+		var shooter = Spawn(Generator.monsterPool[0]);
+		shooter.GetComponentInChildren<MonstersGlobalAtk>().enemyShoot.GetComponent<MonstersShootControl>().destroyTimer = 100;
+		Do("wait 1.6");
+		Assert.Equal(3, Count("MonsterShot(Clone)"));
+		Do("wait 2.5");
+		Assert.Equal(3, Count("MonsterShot(Clone)"));
+		Do("wait 1");
+		Assert.Equal(4, Count("MonsterShot(Clone)"));
+		Assert.Equal(new Vector2(-6, 0), Obj("MonsterShot(Clone)").GetComponent<Rigidbody2D>().velocity);
+		Do("touch MonsterShot(Clone) Player", "wait 0.05");
+		Assert.Equal(4, Find<PlayerController>().curHealth);
+
+		var walker = Spawn(Generator.monsterWalkerPool);
+		Do("touch WalkerFix Player");
+		Assert.Equal((0f, true), (walker.GetComponent<Rigidbody2D>().gravityScale, walker.GetComponent<BoxCollider2D>().isTrigger));
+		Obj("WalkerFix").SendMessage("OnTriggerExit2D", Find<PlayerController>().GetComponent<Collider2D>());
+		Assert.Equal((1f, false), (walker.GetComponent<Rigidbody2D>().gravityScale, walker.GetComponent<BoxCollider2D>().isTrigger));
+	}
+
+	[Fact]
+	public void TheCameraLeadsThePlayerAndTheBackgroundScrolls()
+	{
+		Load("Stage1");
+		Find<PlayerController>().transform.position = new Vector3(30, 1);
+		Do("wait 0.05");
+		Assert.Equal(35.3f, Pos("MainCamera").x, 3);
+		Assert.Equal(Pos("Background").x / 20 / 4, Obj("Background").GetComponent<MeshRenderer>().material.mainTextureOffset.x, 4);
+		Do("call MainCamera StageComplete");
+		Find<PlayerController>().transform.position = new Vector3(60, 1);
+		Do("wait 0.05");
+		Assert.Equal(35.3f, Pos("MainCamera").x, 3);
+		Assert.False(Find<PlayerController>().controls);
 	}
 }
