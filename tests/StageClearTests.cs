@@ -1,6 +1,3 @@
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -78,46 +75,30 @@ public class StageClearTests : GameTest
 		}
 	}
 
-	// A server on this machine that the proxy setting points at: it answers every request, or closes it unanswered.
-	static int Serve(bool answer, int[] requests)
-	{
-		var listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		new Thread(() =>
-		{
-			while (true)
-				using (var client = listener.AcceptTcpClient())
-				{
-					Interlocked.Increment(ref requests[0]);
-					if (!answer) continue;
-					var stream = client.GetStream();
-					stream.Read(new byte[4096], 0, 4096);
-					var reply = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n");
-					stream.Write(reply, 0, reply.Length);
-				}
-		}) { IsBackground = true }.Start();
-		return ((IPEndPoint)listener.LocalEndpoint).Port;
-	}
-
-	// Runs frames until the condition holds, for at most ten seconds of real time.
+	// Runs frames about as fast as the game would, until the condition holds or ten seconds have gone.
 	static void Until(System.Func<bool> condition)
 	{
 		var end = System.DateTime.Now.AddSeconds(10);
-		while (!condition() && System.DateTime.Now < end) Do("wait 0.02");
+		while (!condition() && System.DateTime.Now < end)
+		{
+			Do("wait 0.02");
+			Thread.Sleep(5);
+		}
 	}
 
 	[Fact]
 	public void TheInternetCheckRetriesUntilAnAnswerThenStartsTheAds()
 	{
-		var requests = new int[1];
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Serve(false, requests));
+		Thread.Sleep(100);
+		lock (Proxy.requests) Proxy.requests.Clear();
 		Load("StageSelect");
-		Until(() => requests[0] >= 3);
-		Assert.True(Time.fixedTime >= 4);
+		Until(() => Proxy.requests.Count >= 4);
+		Assert.InRange(Proxy.requests[3] - Proxy.requests[2], 1.5f, 4f);
 		Assert.False(Advertisement.isInitialized);
 
-		HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + Serve(true, requests));
+		Proxy.status = "200 OK";
 		Until(() => Advertisement.isInitialized);
+		Proxy.status = "502 Bad Gateway";
 		Assert.True(Find<InternetChecking>().unityAdsInitialized);
 	}
 
