@@ -180,7 +180,7 @@ public class PlayerTests : GameTest
 
 		Load("Stage1");
 		Do("wait 0.1", "touch Player Killbox", "wait 0.05");
-		Assert.Equal(0, Player?.curHealth ?? 0);
+		Assert.Null(Obj("Player"));
 		Assert.NotNull(Obj("DeathMenu"));
 	}
 
