@@ -38,7 +38,6 @@ public static class Scenes
 		menu.Gates = new[] { Img("GateL", Spr("GateL"), -12).gameObject, Img("GateR", Spr("GateR"), 12).gameObject };
 		menu.centerTransform = new[] { Obj("GateLCentre", -2.5f).transform, Obj("GateRCentre", 2.5f).transform };
 		menu.moveSpeedR = menu.moveSpeedL = 20;
-		Img("Title", Spr("Title"));
 	}
 
 	static void StageSelect()
@@ -61,7 +60,7 @@ public static class Scenes
 		manager.theStagesUI = new[] { Obj("Stage2Lock"), Obj("Stage3Lock"), Obj("Stage4Lock") };
 		manager.theBoxInd = Enumerable.Range(1, 4).Select(i => Img("Box" + i, Spr("Box"), i, 0, null, i == 1)).Select(box =>
 		{
-			box.gameObject.AddComponent<Animation>().Play("BoxGlow");
+			box.gameObject.AddComponent<Animation>();
 			box.color = new Color(1, 1, 1, 0.5f);
 			return box.gameObject;
 		}).ToArray();
@@ -120,7 +119,7 @@ public static class Scenes
 		background.AddComponent<MeshRenderer>();
 		background.AddComponent<FollowUV>().parralax = 4;
 		var killbox = Obj("Killbox", cx, -8, cam, "killbox");
-		killbox.AddComponent<BoxCollider2D>().size = new Vector2(80, 1);
+		killbox.AddComponent<BoxCollider2D>();
 
 		// The player.
 		Obj("StartPlatform", 0, 0, null, "Untagged", true, GroundLayer).AddComponent<BoxCollider2D>().size = new Vector2(20, 1);
@@ -180,7 +179,7 @@ public static class Scenes
 		game.rewardStar = new int[4];
 		controller.theGameManager = game;
 		var end = Obj("StageEnd", 500, 1);
-		end.AddComponent<BoxCollider2D>().size = new Vector2(1, 10);
+		end.AddComponent<BoxCollider2D>();
 		end.AddComponent<StageRewardManager>().theGameManager = game;
 
 		var hud = Obj("HUD").AddComponent<HUD>();
@@ -219,23 +218,19 @@ public static class Scenes
 		boss.AddComponent<PolygonCollider2D>();
 		var bossControl = boss.AddComponent<BossController>();
 		bossControl.maxHealth = 20;
-		bossControl.scoreToGive = 500;
 		bossControl.moveSpeed = 12;
 		bossControl.theBossFix = bossFix;
 		bossControl.theBossGrnd = bossGround;
 		bossControl.spinPoint = Obj("SpinPoint", cx + 6, 6, cam).transform;
-		bossControl.spinEndPoint = Obj("SpinEndPoint", cx - 6, 6, cam).transform;
 		var bossPos = Obj("BossPos", cx + 7, 3, cam).transform;
-		bossControl.defaultPos = bossPos;
 		var bossShot = Prefab("BossShot", "Monster/BossProjectiles");
 		bossShot.AddComponent<Rigidbody2D>();
 		bossShot.AddComponent<Animator>();
 		bossShot.AddComponent<BoxCollider2D>().isTrigger = true;
 		var shot = bossShot.AddComponent<BossShootControl>();
 		shot.speed = -12;
-		shot.scoreToGive = 10;
 		shot.playerDmg = 1;
-		shot.fireParticle = shot.spikeParticle = explosion;
+		shot.fireParticle = explosion;
 		shot.destroyTimer = 5;
 		var bossAttackObject = Obj("BossAttack", cx + 20, 3, boss);
 		var bossAttack = bossAttackObject.AddComponent<BossAttack>();
@@ -265,9 +260,8 @@ public static class Scenes
 		monsterShot.AddComponent<Rigidbody2D>();
 		monsterShot.AddComponent<BoxCollider2D>().isTrigger = true;
 		var monsterShoot = monsterShot.AddComponent<MonstersShootControl>();
-		monsterShoot.scoreToGive = 10;
 		monsterShoot.playerDmg = 1;
-		monsterShoot.fireParticle = monsterShoot.spikeParticle = explosion;
+		monsterShoot.fireParticle = explosion;
 		monsterShoot.destroyTimer = 4;
 		var generator = Obj("PlatformGenerator", 10, 0).AddComponent<PlatformGenerator>();
 		generator.warning = warning;
@@ -334,7 +328,7 @@ public static class Scenes
 		control.speed = 15;
 		control.rotationSpeed = -500;
 		control.destroyTimer = 2;
-		control.fireParticle = control.spikeParticle = explosion;
+		control.fireParticle = explosion;
 		return bomb;
 	}
 
