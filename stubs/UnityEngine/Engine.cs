@@ -73,7 +73,7 @@ namespace UnityEngine
 			Input.held = held.ToList();
 			before = new HashSet<KeyCode>(held);
 
-			var live = Behaviours();
+			var live = Object.FindObjectsOfType<MonoBehaviour>();
 			foreach (var b in live)
 			{
 				if (b.started || !Runs(b)) continue;
@@ -85,7 +85,7 @@ namespace UnityEngine
 			foreach (var c in routines.ToArray())
 			{
 				if (c.done || c.frame == frame) continue;
-				if (!c.owner.gameObject.activeInHierarchy || !c.owner.gameObject.InScene) { c.done = true; continue; }
+				if (!c.owner.gameObject.Live) { c.done = true; continue; }
 				bool ready = c.wait is WaitForSeconds ? Time.fixedTime >= c.until : !(c.wait is WWW w) || w.isDone;
 				if (ready) c.Step();
 			}
@@ -124,12 +124,7 @@ namespace UnityEngine
 
 		internal static void Destroy(Object obj, float t) { doomed.Add((obj, Time.fixedTime + t)); }
 
-		internal static List<MonoBehaviour> Behaviours()
-		{
-			return objects.Where(g => g.InScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-		}
-
-		static bool Runs(MonoBehaviour b) { return b.enabled && b.gameObject.InScene && b.gameObject.activeInHierarchy; }
+		static bool Runs(MonoBehaviour b) { return b.enabled && b.gameObject.Live; }
 
 		/// <summary>Calls a behaviour's method by name, as the engine does; an exception is logged and the frame goes on.</summary>
 		internal static object Call(Component b, string name, params object[] args)

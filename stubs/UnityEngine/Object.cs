@@ -90,7 +90,7 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return Engine.objects.Where(g => g.InScene && g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToArray();
+			return Engine.objects.Where(g => g.Live).SelectMany(g => g.components.OfType<T>()).ToArray();
 		}
 	}
 
@@ -113,6 +113,9 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
+
+		/// <summary>Active and in the loaded scene: what the engine updates and finds.</summary>
+		internal bool Live { get { return InScene && activeInHierarchy; } }
 
 		internal bool InScene
 		{
@@ -193,12 +196,12 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			return Engine.objects.FirstOrDefault(g => g.name == name && g.InScene && g.activeInHierarchy);
+			return Engine.objects.FirstOrDefault(g => g.name == name && g.Live);
 		}
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			return Engine.objects.FirstOrDefault(g => g.tag == tag && g.InScene && g.activeInHierarchy);
+			return Engine.objects.FirstOrDefault(g => g.tag == tag && g.Live);
 		}
 	}
 
