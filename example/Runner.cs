@@ -33,6 +33,9 @@ public static class Runner
 			case "touch":
 				Touch(word[1], word[2]);
 				break;
+			case "leave":
+				Leave(word[1], word[2]);
+				break;
 			case "show":
 				foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine(text.name + ": " + text.text);
 				foreach (var image in UnityEngine.Object.FindObjectsOfType<Image>()) Console.WriteLine(image.name + " [" + image.sprite?.name + "]");
@@ -82,5 +85,14 @@ public static class Runner
 			a.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = b });
 			b.SendMessage("OnCollisionEnter2D", new Collision2D { gameObject = a });
 		}
+	}
+
+	// leave A B: the end of a contact, as triggers.
+	static void Leave(string first, string second)
+	{
+		GameObject a = Find(first), b = Find(second);
+		if (a == null || b == null) return;
+		a.SendMessage("OnTriggerExit2D", b.GetComponent<Collider2D>());
+		b.SendMessage("OnTriggerExit2D", a.GetComponent<Collider2D>());
 	}
 }

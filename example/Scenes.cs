@@ -218,7 +218,7 @@ public static class Scenes
 		boss.AddComponent<PolygonCollider2D>();
 		var bossControl = boss.AddComponent<BossController>();
 		bossControl.maxHealth = 20;
-		bossControl.moveSpeed = 12;
+		bossControl.moveSpeed = -12;
 		bossControl.theBossFix = bossFix;
 		bossControl.theBossGrnd = bossGround;
 		bossControl.spinPoint = Obj("SpinPoint", cx + 6, 6, cam).transform;

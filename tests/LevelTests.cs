@@ -130,7 +130,7 @@ public class LevelTests : GameTest
 		Assert.Equal(Pos("SpinPoint"), Pos("Boss"));
 		Assert.Equal(2500f, body.angularVelocity);
 		Do("wait 0.5");
-		Assert.Equal(12f, body.velocity.x);
+		Assert.Equal(-12f, body.velocity.x);
 
 		Find<PowerupManager>().ActivateShieldPowerup(true, 0);
 		Do("wait 0.05", "touch Shield Boss", "touch Shield Boss");
@@ -215,7 +215,7 @@ public class LevelTests : GameTest
 		var walker = Spawn(Generator.monsterWalkerPool);
 		Do("touch WalkerFix Player");
 		Assert.Equal((0f, true), (walker.GetComponent<Rigidbody2D>().gravityScale, walker.GetComponent<BoxCollider2D>().isTrigger));
-		Obj("WalkerFix").SendMessage("OnTriggerExit2D", Find<PlayerController>().GetComponent<Collider2D>());
+		Do("leave WalkerFix Player");
 		Assert.Equal((1f, false), (walker.GetComponent<Rigidbody2D>().gravityScale, walker.GetComponent<BoxCollider2D>().isTrigger));
 	}
 
