@@ -1,5 +1,5 @@
 // The start's commands: frames of 1/60 s, keys, button clicks and animation events, contacts
-// that the physics would report, and a listing of the UI.
+// and places that the physics would report, and a listing of the UI.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -35,6 +35,9 @@ public static class Runner
 				break;
 			case "leave":
 				Leave(word[1], word[2]);
+				break;
+			case "place":
+				Place(word[1], word[2], word[3]);
 				break;
 			case "show":
 				foreach (var text in UnityEngine.Object.FindObjectsOfType<Text>()) Console.WriteLine(text.name + ": " + text.text);
@@ -94,5 +97,12 @@ public static class Runner
 		if (a == null || b == null) return;
 		a.SendMessage("OnTriggerExit2D", b.GetComponent<Collider2D>());
 		b.SendMessage("OnTriggerExit2D", a.GetComponent<Collider2D>());
+	}
+
+	// place A X Y: A where the physics would have carried it, its z kept.
+	static void Place(string name, string x, string y)
+	{
+		var go = Find(name);
+		if (go != null) go.transform.position = new Vector3(float.Parse(x, CultureInfo.InvariantCulture), float.Parse(y, CultureInfo.InvariantCulture), go.transform.position.z);
 	}
 }

@@ -38,8 +38,7 @@ public class LevelTests : GameTest
 		var first = placed[0].gameObject;
 		float x = first.transform.position.x;
 		AllThresholds(0);
-		Find<PlayerController>().transform.position = new Vector3(100, 1);
-		Do("wait 0.5");
+		Do("place Player 100 1", "wait 0.5");
 		Assert.True(first.activeSelf && first.transform.position.x > x + 50);
 	}
 
@@ -223,13 +222,11 @@ public class LevelTests : GameTest
 	public void TheCameraLeadsThePlayerAndTheBackgroundScrolls()
 	{
 		Load("Stage1");
-		Find<PlayerController>().transform.position = new Vector3(30, 1);
-		Do("wait 0.05");
+		Do("place Player 30 1", "wait 0.05");
 		Assert.Equal(35.3f, Pos("MainCamera").x, 3);
 		Assert.Equal(Pos("Background").x / 20 / 4, Obj("Background").GetComponent<MeshRenderer>().material.mainTextureOffset.x, 4);
 		Do("call MainCamera StageComplete");
-		Find<PlayerController>().transform.position = new Vector3(60, 1);
-		Do("wait 0.05");
+		Do("place Player 60 1", "wait 0.05");
 		Assert.Equal(35.3f, Pos("MainCamera").x, 3);
 		Assert.False(Find<PlayerController>().controls);
 	}
