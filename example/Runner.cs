@@ -19,7 +19,7 @@ public static class Runner
 		{
 			case "wait":
 				// wait SECONDS: run frames for that long.
-				for (int i = (int)Math.Round(float.Parse(word[1], CultureInfo.InvariantCulture) / FrameTime); i > 0 && !Engine.quitRequested; i--)
+				for (int i = (int)Math.Round(Number(word[1]) / FrameTime); i > 0 && !Engine.quitRequested; i--)
 					Engine.Frame(FrameTime);
 				break;
 			case "down":
@@ -48,6 +48,9 @@ public static class Runner
 				break;
 		}
 	}
+
+	// A command's number, with a point for decimals whatever the machine's culture.
+	static float Number(string word) { return float.Parse(word, CultureInfo.InvariantCulture); }
 
 	static GameObject Find(string name)
 	{
@@ -103,6 +106,6 @@ public static class Runner
 	static void Place(string name, string x, string y)
 	{
 		var go = Find(name);
-		if (go != null) go.transform.position = new Vector3(float.Parse(x, CultureInfo.InvariantCulture), float.Parse(y, CultureInfo.InvariantCulture), go.transform.position.z);
+		if (go != null) go.transform.position = new Vector3(Number(x), Number(y), go.transform.position.z);
 	}
 }

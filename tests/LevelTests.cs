@@ -225,8 +225,7 @@ public class LevelTests : GameTest
 		Do("place Player 30 1", "wait 0.05");
 		Assert.Equal(35.3f, Pos("MainCamera").x, 3);
 		Assert.Equal(Pos("Background").x / 20 / 4, Obj("Background").GetComponent<MeshRenderer>().material.mainTextureOffset.x, 4);
-		Do("call MainCamera StageComplete");
-		Do("place Player 60 1", "wait 0.05");
+		Do("call MainCamera StageComplete", "place Player 60 1", "wait 0.05");
 		Assert.Equal(35.3f, Pos("MainCamera").x, 3);
 		Assert.False(Find<PlayerController>().controls);
 	}
