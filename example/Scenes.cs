@@ -201,7 +201,7 @@ public static class Scenes
 		var pause = cam.AddComponent<PauseMenu>();
 		pause.PauseUI = Img("PauseScreen", Spr("Paused"), 0, 0, null, false).gameObject;
 		pause.warningUI = warning;
-		Obj("Clouds", 0, 5).AddComponent<ObjectMover>().moveSpeed = 0.02f;
+		Obj("Clouds", 0, 5).AddComponent<ObjectMover>().moveSpeed = 1.2f;
 
 		// The boss, its ground, BossFix and the moving platform.
 		var bossGround = Obj("BossGround", cx + 10, -3, cam, "Untagged", true, GroundLayer);

@@ -82,8 +82,6 @@ public class BossShootControl : MonoBehaviour {
         if (other.gameObject.tag == "Player")
         {
             thePlayer.TheDamage(playerDmg);
-            Instantiate(fireParticle, transform.position, transform.rotation);
-            
         }
         // Runs on any trigger overlap, not only the player, so any trigger stops the projectile.
         Instantiate(fireParticle, transform.position, transform.rotation);

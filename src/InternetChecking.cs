@@ -28,7 +28,7 @@ public class InternetChecking : MonoBehaviour
 
 		while (unityAdsInitialized == false)
 		{
-			WWW www = new WWW("http://google.com");
+			using WWW www = new WWW("http://google.com");
 			float t1 = Time.fixedTime;
 			yield return www;
 
@@ -37,7 +37,7 @@ public class InternetChecking : MonoBehaviour
 				gameId = androidGameId;
 				if (Advertisement.isSupported && !Advertisement.isInitialized)
 				{
-					Advertisement.Initialize(gameId, true);
+					Advertisement.Initialize(gameId, testMode);
 					unityAdsInitialized = true;
 				}
 				break;

@@ -35,7 +35,6 @@ public class MonstersShootControl : MonoBehaviour
 		if (other.gameObject.tag == "Player")
 		{
 			thePlayer.TheDamage(playerDmg);
-			Instantiate(fireParticle, transform.position, transform.rotation);
 		}
 
 		Instantiate(fireParticle, transform.position, transform.rotation);

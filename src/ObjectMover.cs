@@ -16,7 +16,7 @@ public class ObjectMover : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		transform.position = new Vector2(transform.position.x + moveSpeed, transform.position.y);
+		transform.position = new Vector2(transform.position.x + moveSpeed * Time.deltaTime, transform.position.y);
 
 		if (thePauseMenu.paused)
 			moveSpeed = 0;

@@ -68,7 +68,7 @@ public class PlatformGenerator : MonoBehaviour {
 			distanceBetween = Random.Range (distanceBetweenMin, distanceBetweenMax);
 			platformSelector = Random.Range (0, theObjectPools.Length);
 
-			if (newPlatformSelector != platformSelector) {
+			if (newPlatformSelector != platformSelector || theObjectPools.Length == 1) {
 				heightChange = transform.position.y + Random.Range (maxHeightChange, -maxHeightChange);
 		
 				if (heightChange > maxHeight) {

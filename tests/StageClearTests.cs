@@ -100,6 +100,7 @@ public class StageClearTests : GameTest
 		Until(() => Advertisement.isInitialized);
 		Proxy.status = "502 Bad Gateway";
 		Assert.True(Find<InternetChecking>().unityAdsInitialized);
+		Assert.False(Advertisement.testMode);
 	}
 
 	[Fact]

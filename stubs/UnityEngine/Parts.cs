@@ -171,21 +171,24 @@ namespace UnityEngine
 		public static void Log(object message) { Console.WriteLine(message); }
 	}
 
-	/// <summary>A real HTTP GET (the standard proxy settings apply); error is null on success.</summary>
-	public class WWW
+	/// <summary>A real HTTP GET (the standard proxy settings apply); error is null on success.
+	/// Dispose releases its client and ends a request still under way.</summary>
+	public class WWW : IDisposable
 	{
+		HttpClient client = new HttpClient();
 		Task<string> request;
 
-		public WWW(string url) { request = Get(url); }
+		public WWW(string url) { request = Get(client, url); }
 
 		public bool isDone { get { return request.IsCompleted; } }
 		public string error { get { return request.IsCompleted ? request.Result : null; } }
 
-		static async Task<string> Get(string url)
+		public void Dispose() { client.Dispose(); }
+
+		static async Task<string> Get(HttpClient client, string url)
 		{
 			try
 			{
-				using (var client = new HttpClient())
 				using (var response = await client.GetAsync(url))
 					return response.IsSuccessStatusCode ? null : (int)response.StatusCode + " " + response.ReasonPhrase;
 			}

@@ -24,15 +24,16 @@ namespace com.garlefen.androidnativeplugin
 
 		void Update()
 		{
-			if (Input.GetMouseButtonDown(0))
+			if (Input.GetMouseButtonDown(0) && !startMove)
+			{
 				startMove = true;
+				StartCoroutine(Transition());
+			}
 
 			if (startMove == true)
 			{
 				Gates[0].transform.position = Vector3.MoveTowards(Gates[0].transform.position, centerTransform[0].transform.position, moveSpeedR * Time.deltaTime);
 				Gates[1].transform.position = Vector3.MoveTowards(Gates[1].transform.position, centerTransform[1].transform.position, moveSpeedL * Time.deltaTime);
-
-				StartCoroutine(Transition());
 			}
 		}
 

@@ -54,6 +54,7 @@ namespace com.garlefen.androidnativeplugin
 					upgrade = false;
 
 					thePanel.SetActive(false);
+					return;
 				}
 			}
 
