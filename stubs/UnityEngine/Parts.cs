@@ -178,14 +178,14 @@ namespace UnityEngine
 		HttpClient client = new HttpClient();
 		Task<string> request;
 
-		public WWW(string url) { request = Get(client, url); }
+		public WWW(string url) { request = Get(url); }
 
 		public bool isDone { get { return request.IsCompleted; } }
 		public string error { get { return request.IsCompleted ? request.Result : null; } }
 
 		public void Dispose() { client.Dispose(); }
 
-		static async Task<string> Get(HttpClient client, string url)
+		async Task<string> Get(string url)
 		{
 			try
 			{
