@@ -69,7 +69,7 @@ public class BossAttack : MonoBehaviour {
                     {
                         // The bullet is parented to launchPoint, so it moves with the boss until
                         // BossShootControl.Attack clears the parent.
-                        GameObject theBullet = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation) as GameObject;
+                        GameObject theBullet = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation);
                         theBullet.transform.parent = launchPoint.transform;
                         // Example: with attackPerSecond stored as 0.5 and stopAttackTimer as 2,
                         // about four bullets fire in one burst.
@@ -184,7 +184,7 @@ public class BossAttack : MonoBehaviour {
     /// </summary>
     public void Boss3Attack()
     {
-        GameObject theBullet = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation) as GameObject;
+        GameObject theBullet = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation);
         theBullet.transform.parent = launchPoint.transform;
     }
 }

@@ -67,7 +67,7 @@ public class GameManager : MonoBehaviour
 
 		yield return new WaitForSeconds(spawnDelay);
 		thePlayer.transform.position = new Vector3(thePlayer.transform.position.x, thePlayer.transform.position.y + 1.35f, thePlayer.transform.position.z);
-		GameObject spawnClone = Instantiate(spawnPrefab.gameObject, thePlayer.transform.position, thePlayer.transform.rotation) as GameObject;
+		GameObject spawnClone = Instantiate(spawnPrefab.gameObject, thePlayer.transform.position, thePlayer.transform.rotation);
 		thePlayer.curHealth = thePlayer.maxHealth;
 		thePowerupManager.ActivateShieldPowerup(shield, shieldLength);
 		thePlayer.gameObject.SetActive(true);

@@ -52,7 +52,7 @@ public class MonstersGlobalAtk : MonoBehaviour
 				{
 					enemyShoot.GetComponent<MonstersShootControl>().speedX = shootX;
 					enemyShoot.GetComponent<MonstersShootControl>().speedY = shootY;
-					GameObject theMonsterShoot = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation) as GameObject;
+					GameObject theMonsterShoot = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation);
 					theMonsterShoot.transform.parent = launchPoint.transform;
 					attackPerSecond = attackPerSecondStore;
 				}
@@ -89,7 +89,7 @@ public class MonstersGlobalAtk : MonoBehaviour
 				{
 					enemyShoot.GetComponent<MonstersShootControl>().speedX = shootX;
 					enemyShoot.GetComponent<MonstersShootControl>().speedY = shootY;
-					GameObject theMonsterShoot = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation) as GameObject;
+					GameObject theMonsterShoot = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation);
 					theMonsterShoot.transform.parent = launchPoint.transform;
 					attackPerSecond = attackPerSecondStore;
 				}
@@ -146,7 +146,7 @@ public class MonstersGlobalAtk : MonoBehaviour
 	{
 		enemyShoot.GetComponent<MonstersShootControl>().speedX = shootX;
 		enemyShoot.GetComponent<MonstersShootControl>().speedY = shootY;
-		GameObject theMonsterShoot = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation) as GameObject;
+		GameObject theMonsterShoot = Instantiate(enemyShoot, launchPoint.position, launchPoint.rotation);
 		theMonsterShoot.transform.parent = launchPoint.transform;
 		attackPerSecond = attackPerSecondStore;
 	}

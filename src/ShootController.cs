@@ -50,14 +50,14 @@ public class ShootController : MonoBehaviour {
 			theScoreManager.AddScore (scoreToGive);
 		}
 		if (other.tag == "Monster") {
-			other.gameObject.gameObject.GetComponent<MonstersGlobal> ().MonsterDmg(monsterDmg);
+			other.gameObject.GetComponent<MonstersGlobal> ().MonsterDmg(monsterDmg);
 			scoreToGive = 50;
 			theScoreManager.AddScore (scoreToGive);
 		}
 
 		if (other.tag == "Boss") {
 			scoreToGive = 50;
-			other.gameObject.gameObject.GetComponent<BossController> ().BossDamage (bossDamage);
+			other.gameObject.GetComponent<BossController> ().BossDamage (bossDamage);
 			theScoreManager.AddScore (scoreToGive);
 		}
 

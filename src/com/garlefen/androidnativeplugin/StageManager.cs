@@ -141,7 +141,7 @@ namespace com.garlefen.androidnativeplugin
 				timed = false;
 			}
 
-			if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown((KeyCode.Escape)))
+			if (Application.platform == RuntimePlatform.Android && Input.GetKeyDown(KeyCode.Escape))
 			{
 				counter = counter + 1;
 				timed = true;
