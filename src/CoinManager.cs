@@ -23,9 +23,9 @@ public class CoinManager : MonoBehaviour {
 	void Update () {
         // Example: coinCount 1234 shows as 1,234, since the "n0" format adds group separators and
         // no decimals.
-        coinText.text = string.Empty + Mathf.Round(coinCount).ToString("n0");
-        coinText2.text = string.Empty + Mathf.Round(coinCount).ToString("n0");
-        totalText.text = string.Empty + Mathf.Round(totalCoinCount).ToString("n0");
+        coinText.text = "" + Mathf.Round(coinCount).ToString("n0");
+        coinText2.text = "" + Mathf.Round(coinCount).ToString("n0");
+        totalText.text = "" + Mathf.Round(totalCoinCount).ToString("n0");
 	}
 
     public void AddCoin(int coinToAdd)

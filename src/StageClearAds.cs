@@ -34,7 +34,7 @@ public class StageClearAds : MonoBehaviour {
 	void HandleResult(ShowResult result){
 		switch(result){
 		case ShowResult.Finished:
-			doubledCoins = theCoinManager.coinCount = theCoinManager.coinCount + theCoinManager.coinCount;
+			doubledCoins = theCoinManager.coinCount + theCoinManager.coinCount;
 			theCoinManager.coinCount = doubledCoins;
 			break;
 		case ShowResult.Skipped:

@@ -24,7 +24,7 @@ public class UpgradeFix : MonoBehaviour
 			PlayerPrefs.SetInt("DefaultDesCount", theUpgradeManager.defDesAddCount);
 
 			theUpgradeManager.defPrice = 500;
-			theUpgradeManager.defaultBomb[2].text = string.Empty + theUpgradeManager.defPrice.ToString("n0");
+			theUpgradeManager.defaultBomb[2].text = "" + theUpgradeManager.defPrice.ToString("n0");
 			PlayerPrefs.SetInt("DefaultPrice", theUpgradeManager.defPrice);
 
 			theUpgradeManager.defBarCount = 0;
@@ -48,8 +48,8 @@ public class UpgradeFix : MonoBehaviour
 
 			theUpgradeManager.dmgPrice[0] = 1500;
 			theUpgradeManager.dmgPrice[1] = 1500;
-			theUpgradeManager.dmgBomb[2].text = string.Empty + theUpgradeManager.dmgPrice[0].ToString("n0");
-			theUpgradeManager.dmgBomb[3].text = string.Empty + theUpgradeManager.dmgPrice[1].ToString("n0");
+			theUpgradeManager.dmgBomb[2].text = "" + theUpgradeManager.dmgPrice[0].ToString("n0");
+			theUpgradeManager.dmgBomb[3].text = "" + theUpgradeManager.dmgPrice[1].ToString("n0");
 			PlayerPrefs.SetInt("DmgPriceDMG", theUpgradeManager.dmgPrice[0]);
 			PlayerPrefs.SetInt("DmgPriceDur", theUpgradeManager.dmgPrice[1]);
 
@@ -77,8 +77,8 @@ public class UpgradeFix : MonoBehaviour
 
 			theUpgradeManager.icePrice[0] = 1500;
 			theUpgradeManager.icePrice[1] = 1500;
-			theUpgradeManager.iceBomb[2].text = string.Empty + theUpgradeManager.icePrice[0].ToString("n0");
-			theUpgradeManager.iceBomb[3].text = string.Empty + theUpgradeManager.icePrice[1].ToString("n0");
+			theUpgradeManager.iceBomb[2].text = "" + theUpgradeManager.icePrice[0].ToString("n0");
+			theUpgradeManager.iceBomb[3].text = "" + theUpgradeManager.icePrice[1].ToString("n0");
 			PlayerPrefs.SetInt("IcePriceDMG", theUpgradeManager.icePrice[0]);
 			PlayerPrefs.SetInt("IcePriceDur", theUpgradeManager.icePrice[1]);
 
@@ -99,7 +99,7 @@ public class UpgradeFix : MonoBehaviour
 			PlayerPrefs.SetInt("ShieldDesCount", theUpgradeManager.shieldDesAddCount);
 
 			theUpgradeManager.shieldPrice = 500;
-			theUpgradeManager.shield[2].text = string.Empty + theUpgradeManager.shieldPrice.ToString("n0");
+			theUpgradeManager.shield[2].text = "" + theUpgradeManager.shieldPrice.ToString("n0");
 			PlayerPrefs.SetInt("ShieldPrice", theUpgradeManager.shieldPrice);
 
 			theUpgradeManager.shieldBarCount = 0;
