@@ -21,11 +21,11 @@ public class AndroidButtons : MonoBehaviour {
 
     public Sprite[] theAttackSprites;
     public Image[] theButtons;
-    private PowerupManager thePoweupManager;
+    private PowerupManager thePowerupManager;
     // Use this for initialization
     void Start () {
         thePlayer = FindObjectOfType<PlayerController>();
-        thePoweupManager = FindObjectOfType<PowerupManager>();
+        thePowerupManager = FindObjectOfType<PowerupManager>();
         startTime = true;
 
 
@@ -36,16 +36,16 @@ public class AndroidButtons : MonoBehaviour {
     {
         //bullet sprites
         //0 = disj, 1 = split, 2 = automatic
-        if(thePoweupManager.crateSelector == 0)
+        if(thePowerupManager.crateSelector == 0)
         {
             // Index 1 is the shoot button, whose icon follows the selected crate type.
             theButtons[1].sprite = theAttackSprites[0];
         }
-        else if (thePoweupManager.crateSelector == 1)
+        else if (thePowerupManager.crateSelector == 1)
         {
             theButtons[1].sprite = theAttackSprites[1];
         }
-        else if (thePoweupManager.crateSelector == 2)
+        else if (thePowerupManager.crateSelector == 2)
         {
             theButtons[1].sprite = theAttackSprites[2];
         }

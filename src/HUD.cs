@@ -6,8 +6,8 @@ public class HUD : MonoBehaviour
 	public Sprite[] heartSprites;
 	public Image heartUI;
 
-	float speedDmg;
-	float speedIce;
+	float timeLeftDmg;
+	float timeLeftIce;
 	public float currentAmountDmg;
 	public float currentAmountIce;
 
@@ -27,8 +27,8 @@ public class HUD : MonoBehaviour
 
 		currentAmountDmg = PlayerPrefs.GetFloat("DmgDur");
 		currentAmountIce = PlayerPrefs.GetFloat("IceDur");
-		speedDmg = currentAmountDmg;
-		speedIce = currentAmountIce;
+		timeLeftDmg = currentAmountDmg;
+		timeLeftIce = currentAmountIce;
 	}
 
 
@@ -42,20 +42,20 @@ public class HUD : MonoBehaviour
 		{
 			powerupCounter = 1;
 
-			if (speedDmg > 0f)
+			if (timeLeftDmg > 0f)
 			{
-				speedDmg -= Time.deltaTime;
-				durBarUI.GetComponent<Image>().fillAmount = speedDmg / currentAmountDmg;
+				timeLeftDmg -= Time.deltaTime;
+				durBarUI.GetComponent<Image>().fillAmount = timeLeftDmg / currentAmountDmg;
 			}
 		}
 		else if (thePowerupManager.crateSelector == 2)
 		{
 			powerupCounter = 2;
 
-			if (speedIce > 0f)
+			if (timeLeftIce > 0f)
 			{
-				speedIce -= Time.deltaTime;
-				durBarUI.GetComponent<Image>().fillAmount = speedIce / currentAmountIce;
+				timeLeftIce -= Time.deltaTime;
+				durBarUI.GetComponent<Image>().fillAmount = timeLeftIce / currentAmountIce;
 			}
 		}
 		else
@@ -68,8 +68,8 @@ public class HUD : MonoBehaviour
 
 	public void FillAmountReset()
 	{
-		speedDmg = currentAmountDmg;
-		speedIce = currentAmountIce;
+		timeLeftDmg = currentAmountDmg;
+		timeLeftIce = currentAmountIce;
 		durBarUI.GetComponent<Image>().fillAmount = 1f;
 	}
 }
